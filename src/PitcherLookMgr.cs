@@ -44,17 +44,17 @@ public class PitcherLookMgr : MonoBehaviour
 		this.equipIndexArr = new UnityScript.Lang.Array(6);
 		this.equipIndexArr = (UnityScript.Lang.Array)PlayerPrefsX.GetStringArray("kEquipedName", "default", 6);
 		this.pitcherScript = (PitcherScript)this.pitcherObj.GetComponent("PitcherScript");
-		EquipmentInfo _EquipmentInfo = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.HEAD_GEAR, System.Convert.ToString(this.equipIndexArr[0]));
+		EquipmentInfo _EquipmentInfo = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.EQUIPMENT_HEAD_GEAR, System.Convert.ToString(this.equipIndexArr[0]));
 		this.customizingPitcherHead(_EquipmentInfo.m_iIndex, _EquipmentInfo.m_iIndex);
-		EquipmentInfo _EquipmentInfo1 = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.UNIFORM_TOP, System.Convert.ToString(this.equipIndexArr[1]));
+		EquipmentInfo _EquipmentInfo1 = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.EQUIPMENT_TOP, System.Convert.ToString(this.equipIndexArr[1]));
 		this.customizingPitcherUpperBody(0, _EquipmentInfo1.m_iIndex);
-		EquipmentInfo _EquipmentInfo2 = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.GLOVE, System.Convert.ToString(this.equipIndexArr[3]));
+		EquipmentInfo _EquipmentInfo2 = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.EQUIPMENT_GLOVE, System.Convert.ToString(this.equipIndexArr[3]));
 		this.customizingPitcherGlove(0, _EquipmentInfo2.m_iIndex);
-		EquipmentInfo _EquipmentInfo3 = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.UNIFORM_BOTTOM, System.Convert.ToString(this.equipIndexArr[2]));
+		EquipmentInfo _EquipmentInfo3 = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.EQUIPMENT_BOTTOM, System.Convert.ToString(this.equipIndexArr[2]));
 		this.customizingPitcherLowerBody(0, _EquipmentInfo3.m_iIndex);
-		EquipmentInfo _EquipmentInfo4 = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.SHOES, System.Convert.ToString(this.equipIndexArr[4]));
+		EquipmentInfo _EquipmentInfo4 = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.EQUIPMENT_SHOES, System.Convert.ToString(this.equipIndexArr[4]));
 		this.customizingPitcherShoes(0, _EquipmentInfo4.m_iIndex);
-		EquipmentInfo _EquipmentInfo5 = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.FACE_GEAR, System.Convert.ToString(this.equipIndexArr[5]));
+		EquipmentInfo _EquipmentInfo5 = this.equipmentInfo.getEquipmentInfo(EQUIPMENT.EQUIPMENT_FACE_GEAR, System.Convert.ToString(this.equipIndexArr[5]));
 		this.customizingPitcherFaceGear(_EquipmentInfo5.m_iIndex, _EquipmentInfo5.m_iIndex);
 	}
 

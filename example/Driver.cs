@@ -128,6 +128,11 @@ public class Driver
 			output.WriteLine("can't read: " + line.Trim());
 			return;
 		}
+		catch (Exception e)
+		{
+			// As Unity does, a script's exception is reported and the game goes on.
+			output.WriteLine("exception: " + e);
+		}
 		output.WriteLine(Status());
 	}
 

@@ -470,7 +470,7 @@ public static class Scenes
 		Seen("bgLabel", resultUI);
 		Button("mainBtn", resultUI, null, "");
 		Button("shopBtn", resultUI, null, "");
-		Button("restartBtn", resultUI, pitcher, "restartGame");
+		Button("restartBtn", resultUI, null, "");
 		Button("mailBtn", resultUI, null, "");
 		gui.resultStrikeCntObj = Text("resultStrikeCount", resultUI).gameObject;
 		gui.resultStrikeOutCntObj = Text("resultStrikeOutCount", resultUI).gameObject;

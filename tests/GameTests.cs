@@ -6,10 +6,6 @@ using static Play;
 
 public class GameTests
 {
-	static PitcherScript Pitcher { get { return Find<PitcherScript>(); } }
-	static GameMgr Mgr { get { return Find<GameMgr>(); } }
-	static BallScript Ball { get { return Find<BallScript>(); } }
-
 	[Fact]
 	public void IntroShowsTheStadiumThenThePitcherWalksInAndATapSkips()
 	{
@@ -106,9 +102,12 @@ public class GameTests
 	{
 		Driver d = Game();
 		Until(d, Holding);
+		Pitcher.velocityPoint = 0.5f;
 		d.Command("swipe 480 100 " + Wide + " 0.2");
 		Assert.Equal(BALL_STATE.STATE_SWIPE, Ball.ballState);
 		Assert.True(Ball.gyroEffectScript.tailNodeTrailRenderer.enabled);
+		Assert.Equal(0.3, Ball.gyroEffectScript.nodeTrailRenderer[0].time, 3);
+		Assert.True(At("specialPitchBtn").y < -200);
 		Assert.Equal(1, Pitcher.totalPitchCnt);
 		GameObject item = (GameObject)Object.Instantiate(Mgr.itemObj, Ball.transform.position + Ball.rigidbody.velocity * 0.2f, Quaternion.identity);
 		((ItemScript)item.GetComponent("ItemScript")).setItemAttr(ITEM_TYPE.GOLD_BAR);
@@ -118,6 +117,8 @@ public class GameTests
 		Assert.InRange(Ball.transform.position.y, 0.8, 1.0);
 		Assert.Equal(10, Pitcher.coin);
 		Assert.False(Shown("placedItem"));
+		Until(d, Holding);
+		Assert.False(Ball.gyroEffectScript.tailNodeTrailRenderer.enabled);
 	}
 
 	[Fact]

@@ -87,6 +87,7 @@ public class MenuTests
 		d.Command("click buyBtn");
 		Assert.Equal(new Vector3(0, 0, -1), At("notEnoughMoneyWnd"));
 		Assert.Equal(10000.0, At("equipPopupWnd").y);
+		Assert.False(GameObject.Find("equipment1/soldOutMark").renderer.enabled);
 		d.Command("click notEnoughMoneyCancelBtn");
 		Assert.Equal(10000.0, At("notEnoughMoneyWnd").y);
 		PlayerPrefs.SetInt("GameMoney", 1500);

@@ -19,6 +19,10 @@ public static class Play
 
 	public static T Find<T>() where T : Component { return Driver.Find<T>(); }
 
+	public static PitcherScript Pitcher { get { return Find<PitcherScript>(); } }
+	public static GameMgr Mgr { get { return Find<GameMgr>(); } }
+	public static BallScript Ball { get { return Find<BallScript>(); } }
+
 	// The game past the intro and the first batter's entrance (taps skip both). A batter of
 	// zone scale 0 never hits; its aim point stays at the middle of the zone.
 	public static Driver Game(float batterScale = 0, bool tutorial = false)
@@ -42,23 +46,27 @@ public static class Play
 
 	public static bool Holding()
 	{
-		return Find<PitcherScript>().pitchingState == PITCHING_STATE.STATE_RELEASE && Find<GameMgr>().gameState == GAME_STATE.STATE_PLAY_BALL;
+		return Pitcher.pitchingState == PITCHING_STATE.STATE_RELEASE && Mgr.gameState == GAME_STATE.STATE_PLAY_BALL;
 	}
 
 	// Screen points whose aim is the zone's middle, and wide of it.
 	public const string Middle = "480 320", Wide = "960 320";
 
+	// Takes the items GameMgr placed away, so that only the call gives coins.
+	public static void NoItems()
+	{
+		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(ItemScript)))
+			UnityEngine.Object.Destroy(((ItemScript)o).gameObject);
+	}
+
 	// Waits for the pitcher to hold the ball, swipes to the point and waits for the call.
-	public static BALL_STATE Pitch(Driver d, string to, bool noItems = true)
+	public static BALL_STATE Pitch(Driver d, string to)
 	{
 		Until(d, Holding);
-		if (noItems)
-			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(ItemScript)))
-				UnityEngine.Object.Destroy(((ItemScript)o).gameObject);
+		NoItems();
 		d.Command("swipe 480 100 " + to + " 0.2");
-		BallScript ball = Find<BallScript>();
-		Until(d, () => ball.ballState != BALL_STATE.STATE_SWIPE && ball.ballState != BALL_STATE.STATE_ADDED_SWIPE);
-		return ball.ballState;
+		Until(d, () => Ball.ballState != BALL_STATE.STATE_SWIPE && Ball.ballState != BALL_STATE.STATE_ADDED_SWIPE);
+		return Ball.ballState;
 	}
 
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }

@@ -6,10 +6,6 @@ using static Play;
 
 public class RuleTests
 {
-	static PitcherScript Pitcher { get { return Find<PitcherScript>(); } }
-	static GameMgr Mgr { get { return Find<GameMgr>(); } }
-	static BallScript Ball { get { return Find<BallScript>(); } }
-
 	[Fact]
 	public void GameMgrWaitsEndOnTheirTimeOrATapAndPauseWaitsForPlay()
 	{
@@ -109,7 +105,7 @@ public class RuleTests
 		Driver d = Game();
 		Pitcher.setPitcherStamina(500);
 		Until(d, Holding);
-		foreach (Object o in Object.FindObjectsOfType(typeof(ItemScript))) Object.Destroy(((ItemScript)o).gameObject);
+		NoItems();
 		d.Command("swipe 480 100 " + Wide + " 0.2");
 		ITEM_TYPE[] kinds = { ITEM_TYPE.MONEY, ITEM_TYPE.COIN_SACK, ITEM_TYPE.GOLD_BAR, ITEM_TYPE.RECHARGE_STAMINA, ITEM_TYPE.RECHARGE_STAMINA, ITEM_TYPE.LOSE_STAMINA, ITEM_TYPE.MAGNETIC };
 		for (int i = 0; i < kinds.Length; i++)

@@ -78,6 +78,7 @@ public class EZAnimation : MonoBehaviour
 	Action<float> apply;
 	Interpolator ease;
 	float duration, delay, elapsed;
+	bool begun;
 	StartDelegate begin;
 	CompletionDelegate end;
 
@@ -117,14 +118,18 @@ public class EZAnimation : MonoBehaviour
 		return a;
 	}
 
+	// A running tween stays with its object: a copy of the object goes without it.
+	internal override Component CloneFor(GameObject owner) { return null; }
+
 	public virtual void Update()
 	{
-		if (elapsed == 0 && delay > 0)
+		if (delay > 0)
 		{
 			delay -= Time.deltaTime;
 			if (delay > 0) return;
 		}
-		if (elapsed == 0 && begin != null) begin();
+		if (!begun && begin != null) begin();
+		begun = true;
 		elapsed += Time.deltaTime;
 		float t = duration > 0 ? Mathf.Clamp(elapsed / duration, 0, 1) : 1;
 		apply(ease(t));

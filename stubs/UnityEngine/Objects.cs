@@ -45,7 +45,10 @@ namespace UnityEngine
 			map[source.transform] = copy.transform;
 			copy.transform.CopyLocal(source.transform);
 			foreach (Component c in source.components)
-				if (!(c is Transform)) map[c] = copy.Attach(c.CloneFor(copy));
+			{
+				Component part = c is Transform ? null : c.CloneFor(copy);
+				if (part != null) map[c] = copy.Attach(part);
+			}
 			foreach (Transform child in source.transform.children)
 			{
 				GameObject childCopy = CloneTree(child.gameObject, map);
@@ -174,6 +177,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 
+		// The copy of this component for a copied object; null where the copy goes without it.
 		internal virtual Component CloneFor(GameObject owner)
 		{
 			Component c = (Component)MemberwiseClone();

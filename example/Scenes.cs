@@ -79,8 +79,7 @@ public static class Scenes
 	{
 		Camera c = Add<Camera>(Obj(name, null, x, y, z));
 		c.enabled = on;
-		Animation a = c.gameObject.AddComponent<Animation>();
-		foreach (string clip in clips) a[clip].length = length;
+		Clips(c.gameObject, length, clips);
 		return c;
 	}
 

@@ -65,10 +65,7 @@ namespace UnityEngine
 		public Mesh mesh;
 	}
 
-	public class GUIText : Behaviour
-	{
-		public string text = "";
-	}
+	public class GUIText : Behaviour { }
 
 	public class Camera : Behaviour
 	{
@@ -91,7 +88,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public bool loop;
 		public float pitch = 1;
 		public bool isPlaying;

@@ -167,7 +167,6 @@ public static class Scenes
 
 		shopUIMgr.mainUIMgr = mainUIMgr;
 		shopUIMgr.equipScroll = scroll;
-		shopUIMgr.equipmentInfo = equipment;
 		Button("backBtn", shopUI, menu, "backToMain", -400, 280);
 		shopUIMgr.equipmentPopupWnd = Window("equipPopupWnd", shopUI);
 		shopUIMgr.popupNameText = Text("popupNameText", shopUIMgr.equipmentPopupWnd, 0, 40);

@@ -1,12 +1,10 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class ShopUIMgrN : MonoBehaviour {
 	
 	public MainUIMgr mainUIMgr;
 	public equipScrollView equipScroll;
-	public EquipmentScript equipmentInfo;
 	
 	public GameObject equipmentPopupWnd;
 	public SpriteText popupNameText;
@@ -28,8 +26,7 @@ public class ShopUIMgrN : MonoBehaviour {
 	// The buy window for item index of the tab shown, with its name and price.
 	public virtual void normalEquipmentPopupWndOnOff(bool isOn, int index) {
 		if(isOn) {
-			Array currentEquipFile = (Array)equipmentInfo.equipInfoArr[(int)equipScroll.equipmentTabState];
-			EquipmentInfo equipInfo = (EquipmentInfo)currentEquipFile[index];
+			EquipmentInfo equipInfo = (EquipmentInfo)equipScroll.currentItems()[index];
 			popupNameText.Text = equipInfo.m_strName;
 			popupPriceText.Text = "" + equipInfo.m_iPrice;
 			equipmentPopupWnd.transform.localPosition = new Vector3(0, 0, -1);

@@ -14,7 +14,7 @@ public class BallScript : MonoBehaviour {
 	public BALL_STATE ballState;
 	public bool isMagnetic;
 	public int ballDistance;				// the hit ball's distance from home plate, in metres
-	public int throwingTime;				// the swipe's length in 1/100 s, at most 120
+	public int throwingTime;				// the swipe's length in 1/100 s
 	
 	public float aimWidth = 2.04f;			// the aim on the plate's plane, larger than the strike zone
 	public float aimHeight = 2.16f;
@@ -73,8 +73,6 @@ public class BallScript : MonoBehaviour {
 		aim.y += (releasePos.y / Screen.height - 0.5f) * aimHeight;
 		
 		throwingTime = (int)(swipeTime * 100);
-		if(throwingTime > 120)
-			throwingTime = 120;
 		
 		// km/h as GUIMgr.setVelocity counts it: the pitcher's velocity and a quick swipe
 		float guncho = 32 + 12 * pitcherScript.velocityPoint - 32 * (throwingTime / 120.0f);
@@ -89,8 +87,10 @@ public class BallScript : MonoBehaviour {
 		ballState = BALL_STATE.STATE_SWIPE;
 		pitcherScript.pitchingState = PITCHING_STATE.STATE_NONE;
 		pitcherScript.pitcherModelObj.animation.Play("pitcher1_pitching2");
-		pitcherScript.pitchCount++;
-		pitcherScript.totalPitchCnt++;
+		if(!gameMgr.isTutorial) {
+			pitcherScript.pitchCount++;
+			pitcherScript.totalPitchCnt++;
+		}
 		pitcherScript.guiMgr.setVisibleBtn(false);
 		
 		gyroEffectScript.setEnabled(true);
@@ -161,7 +161,6 @@ public class BallScript : MonoBehaviour {
 		ballState = BALL_STATE.STATE_IDLE;
 		rigidbody.velocity = Vector3.zero;
 		isMagnetic = false;
-		ballDistance = 0;
 		gyroEffectScript.setEnabled(false);
 	}
 }

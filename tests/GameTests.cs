@@ -184,6 +184,9 @@ public class GameTests
 		Assert.True(Ball.ballDistance > 0);
 		Assert.Equal(Ball.ballDistance + "m", Text("distanceNumber"));
 		Until(d, () => Mgr.gameState == GAME_STATE.STATE_HITTED);
+		d.Command("wait 1");
+		Assert.True(Ball.ballDistance > 0);
+		Assert.Equal(Ball.ballDistance + "m", Text("distanceNumber"));
 		Assert.True(Pitcher.pitcherStamina < 1000);
 		Assert.Equal(10, Pitcher.score);
 		Until(d, () => Mgr.gameState == GAME_STATE.STATE_BATTER_ENTRANCE);
@@ -316,8 +319,13 @@ public class GameTests
 		Assert.False(Shown("goodJobBubble"));
 		Assert.Equal(GAME_STATE.STATE_BATTER_ENTRANCE, Mgr.gameState);
 		d.Command("tap 480 320");
+		var states = new HashSet<PITCHING_STATE>();
+		Until(d, () => { states.Add(Pitcher.pitchingState); return Holding(); });
+		Assert.Contains(PITCHING_STATE.STATE_PITCHING, states);
 		Pitch(d, Middle);
 		Assert.Equal(1, Pitcher.strikeCnt);
+		Assert.Equal(1, Pitcher.pitchCount);
+		Assert.Equal(1, Pitcher.totalPitchCnt);
 		Assert.Equal(15, Pitcher.score);
 	}
 

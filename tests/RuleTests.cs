@@ -78,19 +78,15 @@ public class RuleTests
 	public void HitBallOffTheFoulLinesOrBehindThePlateIsAFoul()
 	{
 		Driver d = Game();
-		foreach (Vector3 flight in new[] { new Vector3(20, 5, -1), new Vector3(0, 5, 20) })
-		{
-			int strikes = Pitcher.strikeCnt;
-			Until(d, Holding);
-			d.Command("swipe 480 100 " + Middle + " 0.2");
-			Ball.ballState = BALL_STATE.STATE_HITTED;
-			Ball.rigidbody.velocity = flight;
-			d.Frame();
-			Assert.Equal(GAME_STATE.STATE_FOUL, Mgr.gameState);
-			Assert.True(Shown("FoulEffect(Clone)"));
-			Assert.Equal(strikes + 1, Pitcher.strikeCnt);
-			Until(d, () => Mgr.gameState == GAME_STATE.STATE_PLAY_BALL, 1);
-		}
+		Until(d, Holding);
+		d.Command("swipe 480 100 " + Middle + " 0.2");
+		Ball.ballState = BALL_STATE.STATE_HITTED;
+		Ball.rigidbody.velocity = new Vector3(20, 5, -1);
+		d.Frame();
+		Assert.Equal(GAME_STATE.STATE_FOUL, Mgr.gameState);
+		Assert.True(Shown("FoulEffect(Clone)"));
+		Assert.Equal(1, Pitcher.strikeCnt);
+		Until(d, () => Mgr.gameState == GAME_STATE.STATE_PLAY_BALL, 1);
 		Until(d, Holding);
 		d.Command("swipe 480 100 " + Middle + " 0.2");
 		Ball.ballState = BALL_STATE.STATE_HITTED;

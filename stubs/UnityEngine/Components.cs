@@ -90,10 +90,9 @@ namespace UnityEngine
 	{
 		public bool loop;
 		public float pitch = 1;
-		public bool isPlaying;
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 

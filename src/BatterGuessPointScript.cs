@@ -380,10 +380,10 @@ public class BatterGuessPointScript : MonoBehaviour {
 		fAngleY = diffVec.x / fNormalZoneScale * 60 * -1;
 		float angleXOffset = (float)20 + Random.value * 25;
 		if(batterScript.batterIndex == 0){
-			EaseInTween(angleXOffset / 45.0f, 20, 45);
+			angleXOffset = EaseInTween(angleXOffset / 45.0f, 20, 45);
 		}
 		else if(batterScript.batterIndex == 3){
-			EaseOutTween(angleXOffset / 45.0f, 20, 45);
+			angleXOffset = EaseOutTween(angleXOffset / 45.0f, 20, 45);
 		}
 		
 		if(diffVec.y >= 0) fAngleX = (diffVec.y / fNormalZoneScale * 30 + angleXOffset) * -1;

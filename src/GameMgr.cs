@@ -131,7 +131,7 @@ public class GameMgr : MonoBehaviour {
 		
 		for(int i = 0; i < 4; i++) {
 			int k = (int)batterIndexArray[i];
-			int l = (int)(Random.value * 4);
+			int l = Random.Range(0, 4);
 			batterIndexArray[i] = batterIndexArray[l];
 			batterIndexArray[l] = k;
 		}	 
@@ -242,7 +242,7 @@ public class GameMgr : MonoBehaviour {
 				for(int i = 0; i < 20; i++) {
 				
 					int k = (int)temp[i];
-					int l = (int)(Random.value * 20);
+					int l = Random.Range(0, 20);
 					temp[i] = temp[l];
 					temp[l] = k;
 				
@@ -348,7 +348,7 @@ public class GameMgr : MonoBehaviour {
 			disableAllCam();
 			pitcherAniCam.enabled = true;
 			
-			int index = (int)(Random.value * 3);
+			int index = Random.Range(0, 3);
 			pitcherAniCam.animation.Play("RCam3pitchK0"+index);
 			
 			pitcherScript.setStrikeOut();
@@ -487,7 +487,7 @@ public class GameMgr : MonoBehaviour {
 		
 		float theta = Random.value * 180;
 		
-		Vector2 vel = new Vector2(Mathf.Sin(theta), Mathf.Cos(theta)) * 15;
+		Vector2 vel = new Vector2(Mathf.Sin(theta * Mathf.Deg2Rad), Mathf.Cos(theta * Mathf.Deg2Rad)) * 15;
 		
 		Vector3 dir;
 		
@@ -745,7 +745,7 @@ public class GameMgr : MonoBehaviour {
 			
 				Vector3 ballDir;
 				ballDir = (ballObj.transform.position - currentCam().transform.position);
-				currentCam().transform.LookAt(ballDir);
+				currentCam().transform.LookAt(currentCam().transform.position + ballDir);
 			
 			}
 
@@ -756,8 +756,8 @@ public class GameMgr : MonoBehaviour {
 			Vector3 dir;
 			dir = (pitcherScript.pitcherModelObj.transform.Find("Bip001/Bip001 Pelvis").position - currentCam().transform.position);
 			
-			dir.y = 1.5f;
-			currentCam().transform.LookAt(dir);
+			dir.y = 1.5f - currentCam().transform.position.y;
+			currentCam().transform.LookAt(currentCam().transform.position + dir);
 		}
 		
 	}

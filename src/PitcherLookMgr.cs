@@ -80,7 +80,7 @@ public class PitcherLookMgr : MonoBehaviour
 	public virtual void customizingPitcherFaceGear(int meshIndex, int textureIndex)
 	{
 		SkinnedMeshRenderer sharedMesh = (SkinnedMeshRenderer)this.pitcherScript.pitcherModelObj.transform.Find("glasses_gl0").gameObject.GetComponent("SkinnedMeshRenderer");
-		sharedMesh.sharedMesh = this.faceGearMesh[textureIndex];
+		sharedMesh.sharedMesh = this.faceGearMesh[meshIndex];
 		sharedMesh = (SkinnedMeshRenderer)this.pitcherScript.pitcherModelObj.transform.Find("glasses_gl0").gameObject.GetComponent("SkinnedMeshRenderer");
 		sharedMesh.material.mainTexture = this.faceGearTexture[textureIndex];
 	}

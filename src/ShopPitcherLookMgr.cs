@@ -215,7 +215,7 @@ public class ShopPitcherLookMgr : MonoBehaviour
 
 		// 메쉬
 		skinMeshRender = (SkinnedMeshRenderer)pitcherObj.transform.Find("PitcherPrefab(Clone)/glasses_gl0").gameObject.GetComponent("SkinnedMeshRenderer");
-		skinMeshRender.sharedMesh = faceGearMesh[textureIndex];
+		skinMeshRender.sharedMesh = faceGearMesh[meshIndex];
 
 		// 텍스쳐
 		skinMeshRender = (SkinnedMeshRenderer)pitcherObj.transform.Find("PitcherPrefab(Clone)/glasses_gl0").gameObject.GetComponent("SkinnedMeshRenderer");

@@ -69,7 +69,7 @@ public class threePitchEffect : MonoBehaviour {
         UIButton btnWhite = (UIButton)whiteText.GetComponent("UIButton");
         FadeSprite.Do(btnWhite, EZAnimation.ANIM_MODE.From, Color.white, new Color(1.0f, 1.0f, 1.0f, 0.0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.OutCubic), 1.5f , 0.0f, null, null);
 
-        AnimateScale.Do(whiteText, EZAnimation.ANIM_MODE.From, new Vector3(1f, 1f, 1f),
+        AnimateScale.Do(whiteText, EZAnimation.ANIM_MODE.From, new Vector3(fScaleX*1f, fScaleX*1f, fScaleX*1f),
                         new Vector3(fScaleX*1.5f, fScaleX*1.5f, 1.0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.OutCubic), 1.5f , 0.0f, null, delegate {
             fadeAniFinish3();
         });

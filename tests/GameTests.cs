@@ -183,8 +183,15 @@ public class GameTests
 		d.Command("wait 0.5");
 		Assert.True(Ball.ballDistance > 0);
 		Assert.Equal(Ball.ballDistance + "m", Text("distanceNumber"));
+		d.Command("wait 0.6");
+		Camera cam = Mgr.currentCam();
+		Assert.True(Vector3.Angle(cam.transform.forward, Ball.transform.position - cam.transform.position) < 2);
 		Until(d, () => Mgr.gameState == GAME_STATE.STATE_HITTED);
 		d.Command("wait 1");
+		Vector3 chest = Pitcher.pitcherModelObj.transform.Find("Bip001/Bip001 Pelvis").position;
+		chest.y = 1.5f;
+		cam = Mgr.currentCam();
+		Assert.True(Vector3.Angle(cam.transform.forward, chest - cam.transform.position) < 1);
 		Assert.True(Ball.ballDistance > 0);
 		Assert.Equal(Ball.ballDistance + "m", Text("distanceNumber"));
 		Assert.True(Pitcher.pitcherStamina < 1000);

@@ -180,5 +180,8 @@ namespace UnityEngine
 
 		// In [0, 1).
 		public static float value { get { return (float)generator.NextDouble(); } }
+
+		// From min up to, not including, max.
+		public static int Range(int min, int max) { return generator.Next(min, max); }
 	}
 }

@@ -3,6 +3,8 @@
 // the scene loaded, GameMgr's state as it changes, and after each command the counts.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -70,17 +72,17 @@ public class Driver
 			switch (w[0])
 			{
 				case "wait":
-					Frames(float.Parse(w[1]));
+					Frames(Number(w[1]));
 					break;
 				case "tap":
-					Host.MouseDown(float.Parse(w[1]), float.Parse(w[2]));
+					Host.MouseDown(Number(w[1]), Number(w[2]));
 					Frame();
-					Host.MouseUp(float.Parse(w[1]), float.Parse(w[2]));
+					Host.MouseUp(Number(w[1]), Number(w[2]));
 					Frame();
 					break;
 				case "swipe":
-					float x1 = float.Parse(w[1]), y1 = float.Parse(w[2]), x2 = float.Parse(w[3]), y2 = float.Parse(w[4]);
-					int n = Math.Max(1, (int)Math.Round(float.Parse(w[5]) / Host.frameTime));
+					float x1 = Number(w[1]), y1 = Number(w[2]), x2 = Number(w[3]), y2 = Number(w[4]);
+					int n = Math.Max(1, (int)Math.Round(Number(w[5]) / Host.frameTime));
 					Host.MouseDown(x1, y1);
 					Frame();
 					for (int i = 1; i < n; i++)
@@ -123,7 +125,7 @@ public class Driver
 					throw new FormatException();
 			}
 		}
-		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+		catch (Exception e) when ((e is FormatException || e is IndexOutOfRangeException) && Reading(e))
 		{
 			output.WriteLine("can't read: " + line.Trim());
 			return;
@@ -134,6 +136,20 @@ public class Driver
 			output.WriteLine("exception: " + e);
 		}
 		output.WriteLine(Status());
+	}
+
+	// Numbers are read with a point for the decimal mark, whatever the machine's culture.
+	static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
+
+	// Whether the exception came from reading the command's words, not from a script that it ran.
+	static bool Reading(Exception e)
+	{
+		foreach (StackFrame f in new StackTrace(e).GetFrames())
+		{
+			Type type = f.GetMethod()?.DeclaringType;
+			if (type != null && type.Assembly != typeof(object).Assembly) return type == typeof(Driver);
+		}
+		return false;
 	}
 
 	public string Status()

@@ -318,11 +318,10 @@ public class BatterGuessPointScript : MonoBehaviour {
 	}
 	
 	public virtual void setStrikeZoneAndBatFigureIsVisible(bool isVisible){
-		bool tr = true;
 		strikeZoneScript.setVisible(isVisible);
 		renderer.enabled = isVisible;
 		// 최고의 타자의 경우 halo를 따로 해서 보여줌
-		if(batterScript.isElite == tr){
+		if(batterScript.isElite){
 			haloObj.renderer.enabled = isVisible;
 		}
 		else{
@@ -341,7 +340,6 @@ public class BatterGuessPointScript : MonoBehaviour {
 	}
 	
 	public virtual void distinctionBatterPoint(){
-		bool tr = true;
 		isStrike = false;
 		isOnBadBallHitZone = false;
 		Vector3 vecPlateAndBallCollPoint = ballObj.transform.position;
@@ -389,7 +387,7 @@ public class BatterGuessPointScript : MonoBehaviour {
 		if(diffVec.y >= 0) fAngleX = (diffVec.y / fNormalZoneScale * 30 + angleXOffset) * -1;
 		else fAngleX = (diffVec.y / fNormalZoneScale * ((float)angleXOffset - 15) + angleXOffset) * -1;
 		ballMarkObj.transform.position = new Vector3(vecPlateAndBallCollPoint.x, vecPlateAndBallCollPoint.y, 18.4f);
-		if(isStrike == tr) ballMarkObj.renderer.material.mainTexture = strikeMarkTexture;
+		if(isStrike) ballMarkObj.renderer.material.mainTexture = strikeMarkTexture;
 		else if(isStrike == false) ballMarkObj.renderer.material.mainTexture = ballMarkTexture;
 		
 		gameMgr.guiMgr.setVelocity(false);

@@ -296,21 +296,19 @@ public class GUIMgr : MonoBehaviour
 	}
 	
 	public virtual void setConvertTransform(GameObject obj, Vector3 pos, bool isAutoScale) {
-		bool isTrue = true;
 		obj.transform.localPosition = convertPosition(pos);
 		
 		//basic scale should be 1
-		if(isAutoScale == isTrue)
+		if(isAutoScale)
 			obj.transform.localScale = new Vector3(fScaleX, fScaleY, 1.0f);;
 	}
 	
 	public virtual void setConvertTransform(GameObject obj, Vector3 pos, bool isAutoScale, bool fixedRatio) {
-		bool isTrue = true;
 		obj.transform.localPosition = convertPosition(pos);
 		
 		//basic scale should be 1
-		if(isAutoScale == isTrue)
-			if(fixedRatio == isTrue)
+		if(isAutoScale)
+			if(fixedRatio)
 				obj.transform.localScale = new Vector3(fScaleY, fScaleY, 1.0f);
 			else
 				obj.transform.localScale = new Vector3(fScaleX, fScaleY, 1.0f);;
@@ -438,9 +436,7 @@ public class GUIMgr : MonoBehaviour
 	}
 	
 	public virtual void setVisibleBtn(bool isVisible) {
-		bool isTrue = true;
-		
-		if(isVisible == isTrue) {
+		if(isVisible) {
 			setConvertTransform(specialPitchBtnObj.gameObject, new Vector3(836, 533, 0.0f));
 			setConvertTransform(specialPitchPercentageNumber.gameObject, new Vector3(898, 471, -0.1f), false);
 			setConvertTransform(specialPitchBtnEffect, new Vector3(886, 533, -0.2f));
@@ -504,9 +500,7 @@ public class GUIMgr : MonoBehaviour
 	}
 	
 	public virtual void Update() {
-		bool isTrue = true;
-		
-		if(isStaminaAniPlaying == isTrue) {
+		if(isStaminaAniPlaying) {
 			
 			float scaleX;
 			Vector3 pos;
@@ -514,7 +508,7 @@ public class GUIMgr : MonoBehaviour
 			int pitcherStamina;
 			float PowerRedGaugeScale;
 			
-			if(isPlus == isTrue) {
+			if(isPlus) {
 				PowerRedGaugeScale = EaseOutTween(staminaAniTime/0.5f, startValue, destValue);
 				Vector3 redGaugeScale = staminaRedGaugeCenterObj.transform.localScale;
 				redGaugeScale.x = PowerRedGaugeScale;
@@ -579,7 +573,7 @@ public class GUIMgr : MonoBehaviour
 			}
 		}
 		
-		if(isDistanceNumberUpdate == isTrue)
+		if(isDistanceNumberUpdate)
 			distanceNumber.Text = "" + pitcherScript.ballScript.ballDistance + "m";
 	}
 	
@@ -597,7 +591,6 @@ public class GUIMgr : MonoBehaviour
 	
 	public virtual void setVelocity(bool isDefault) {
 		int MaxVelocity =0;
-		bool isTrue = true;
 		
 		int velocity = (int)((100 + 30 * pitcherScript.velocityPoint)/1.6f);//km/h => mile/h
 		
@@ -608,7 +601,7 @@ public class GUIMgr : MonoBehaviour
 		
 		velocity = velocity + guncho;
 		
-		if(isDefault == isTrue)
+		if(isDefault)
 			velocityText.Text = "";
 		else
 			velocityText.Text = "" + velocity;
@@ -647,8 +640,7 @@ public class GUIMgr : MonoBehaviour
 	public float time;
 	
 	public virtual void LateUpdate() {
-		bool isTrue = true;
-		if(isSuddenDeath == isTrue) {
+		if(isSuddenDeath) {
 			time += Time.deltaTime * 4.0f;
 			
 			Color effectColor = new Color(1, 1, 1, 0.5f + Mathf.Sin(time)/2.0f);
@@ -658,7 +650,7 @@ public class GUIMgr : MonoBehaviour
 		} else
 			time = 0;
 		
-		if(isLoading == isTrue)
+		if(isLoading)
 			loadingProgress.transform.Rotate(0,0,-180.0f * Time.deltaTime);
 	}
 	

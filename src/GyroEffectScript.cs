@@ -39,7 +39,6 @@ public class GyroEffectScript : MonoBehaviour
 
 	public virtual void setEnabled (bool isEnabled)
 	{
-				var isEnabled1 = true;
 				var i = 0;
 
 				if (isEnabled == false) {		
@@ -47,7 +46,7 @@ public class GyroEffectScript : MonoBehaviour
 								nodeTrailRenderer [i].enabled = isEnabled;
 						}
 						tailNodeTrailRenderer.enabled = isEnabled;
-				} else if (isEnabled == isEnabled1) {			
+				} else {			
 						for (i=0; i<4; i++) {
 								nodeTrailRenderer [i].enabled = isEnabled;
 						}

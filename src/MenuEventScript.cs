@@ -61,8 +61,6 @@ public class MenuEventScript : MonoBehaviour
 
 	public void changeEquipment(int index)
 	{
-		bool isHaveEquip = true;
-
 		// 선택한 슬롯에 있는 아이템을 먼저 선택할 때 - 수집 목록에 있는 경우 장착, 아니면 수집 목록을 띄운다.
 		if (equipScroll.selectedIndex[(int)equipScroll.equipmentTabState] == index)
 		{
@@ -75,7 +73,7 @@ public class MenuEventScript : MonoBehaviour
 			for (int i = 0; i < possessArr.length; i++)
 				if (object.Equals(possessArr[i], equipInfo.m_strName)) isHavePossess = true;
 
-			if (isHavePossess == isHaveEquip)
+			if (isHavePossess)
 			{
 				shopPitcherLookMgr.equipIndexArr[(int)equipScroll.equipmentTabState] = equipInfo.m_strName;
 				equipScroll.setEquip();

@@ -126,25 +126,21 @@ public class PitcherScript : MonoBehaviour
 
 	private float startTime;
 
-	public PitcherScript()
-	{
-	}
-
 	public virtual void Start()
 	{
 		this.pitchingState = PITCHING_STATE.STATE_NONE;
 		this.cameraIdlePosition = this.pitcherCam.transform.position;
 		this.cameraIdleRotation = this.pitcherCam.transform.rotation;
 		this.staminaPoint = PlayerPrefs.GetInt("kStamina");
-		this.velocityPoint = (float)PlayerPrefs.GetInt("kVelocity") / 100f;
-		this.movementPoint = (float)PlayerPrefs.GetInt("kMovement") / 100f;
+		this.velocityPoint = PlayerPrefs.GetInt("kVelocity") / 100f;
+		this.movementPoint = PlayerPrefs.GetInt("kMovement") / 100f;
 		this.pitcherStamina = 1000 + this.staminaPoint * 20;
 		this.pitcherMaxStamina = this.pitcherStamina;
 		this.pitcherSP_Point = 0f;
 		this.pitchCount = 0;
 		this.isKPitch = false;
-		this.scaleX = 960f / (float)Screen.width;
-		this.scaleY = 640f / (float)Screen.height;
+		this.scaleX = 960f / Screen.width;
+		this.scaleY = 640f / Screen.height;
 		this.uninterruptedK = 0;
 		this.threePitchesKCnt = 0;
 		this.bestUninterruptedK = 0;
@@ -166,19 +162,19 @@ public class PitcherScript : MonoBehaviour
 			{
 				stamina = 0;
 			}
-			float single = (float)stamina * 1f / (float)this.pitcherMaxStamina * 100f;
-			this.guiMgr.setPitcherStamina((int)single);
+			float staminaPercent = stamina * 1f / this.pitcherMaxStamina * 100f;
+			this.guiMgr.setPitcherStamina((int)staminaPercent);
 			if (stamina > this.pitcherStamina)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.staminaPlusEffect, new Vector3(0f, 1000f, 210f), Quaternion.identity);
-				staminaPlusEffect _staminaPlusEffect = (staminaPlusEffect)gameObject.GetComponent("staminaPlusEffect");
-				_staminaPlusEffect.setNumber(stamina - this.pitcherStamina);
+				GameObject effectObj = (GameObject)UnityEngine.Object.Instantiate(this.staminaPlusEffect, new Vector3(0f, 1000f, 210f), Quaternion.identity);
+				staminaPlusEffect plusEffect = (staminaPlusEffect)effectObj.GetComponent("staminaPlusEffect");
+				plusEffect.setNumber(stamina - this.pitcherStamina);
 			}
 			else if (stamina < this.pitcherStamina)
 			{
-				GameObject gameObject1 = (GameObject)UnityEngine.Object.Instantiate(this.staminaMinusEffect, new Vector3(0f, 1000f, 210f), Quaternion.identity);
-				staminaMinusEffect _staminaMinusEffect = (staminaMinusEffect)gameObject1.GetComponent("staminaMinusEffect");
-				_staminaMinusEffect.setNumber(stamina - this.pitcherStamina);
+				GameObject effectObj = (GameObject)UnityEngine.Object.Instantiate(this.staminaMinusEffect, new Vector3(0f, 1000f, 210f), Quaternion.identity);
+				staminaMinusEffect minusEffect = (staminaMinusEffect)effectObj.GetComponent("staminaMinusEffect");
+				minusEffect.setNumber(stamina - this.pitcherStamina);
 			}
 			this.pitcherStamina = stamina;
 		}
@@ -280,7 +276,7 @@ public class PitcherScript : MonoBehaviour
 	{
 		for (int i = 0; i < coinCnt; i++)
 		{
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.coinObj, this.ballScript.transform.position, Quaternion.identity);
+			UnityEngine.Object.Instantiate(this.coinObj, this.ballScript.transform.position, Quaternion.identity);
 		}
 		this.coin += coinCnt;
 		this.guiMgr.setCoin();
@@ -357,9 +353,9 @@ public class PitcherScript : MonoBehaviour
 				this.strikeCnt = 0;
 				this.ballCnt = 0;
 				this.pitchCount = 0;
-				float single = Mathf.Sqrt(((float)this.gameObjScript.cycleCnt + 1f) / 2f + 0.5f);
-				int ballDistance = (int)(this.ballScript.ballDistance * 2f * single);
-				this.setPitcherStamina(this.pitcherStamina - ballDistance);
+				float cycleWeight = Mathf.Sqrt((this.gameObjScript.cycleCnt + 1f) / 2f + 0.5f);
+				int staminaLoss = (int)(this.ballScript.ballDistance * 2f * cycleWeight);
+				this.setPitcherStamina(this.pitcherStamina - staminaLoss);
 				this.score = this.score + 10;
 				this.uninterruptedK = 0;
 			}
@@ -368,9 +364,9 @@ public class PitcherScript : MonoBehaviour
 				this.strikeCnt = 0;
 				this.ballCnt = 0;
 				this.pitchCount = 0;
-				float single1 = Mathf.Sqrt(((float)this.gameObjScript.cycleCnt + 1f) / 2f + 0.5f);
-				int num = (int)(this.ballScript.ballDistance * 2f * single1 + 50f);
-				this.setPitcherStamina(this.pitcherStamina - num);
+				float cycleWeight = Mathf.Sqrt((this.gameObjScript.cycleCnt + 1f) / 2f + 0.5f);
+				int staminaLoss = (int)(this.ballScript.ballDistance * 2f * cycleWeight + 50f);
+				this.setPitcherStamina(this.pitcherStamina - staminaLoss);
 				this.score = this.score + 10;
 				this.uninterruptedK = 0;
 			}
@@ -419,9 +415,9 @@ public class PitcherScript : MonoBehaviour
 				this.uninterruptedK++;
 				if (this.uninterruptedK >= 2)
 				{
-					GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.consecutiveKEffect, new Vector3(0f, 1000f, 210f), Quaternion.identity);
-					consecutiveKEffect _consecutiveKEffect = (consecutiveKEffect)gameObject.GetComponent("consecutiveKEffect");
-					_consecutiveKEffect.setCount(this.uninterruptedK);
+					GameObject effectObj = (GameObject)UnityEngine.Object.Instantiate(this.consecutiveKEffect, new Vector3(0f, 1000f, 210f), Quaternion.identity);
+					consecutiveKEffect kEffect = (consecutiveKEffect)effectObj.GetComponent("consecutiveKEffect");
+					kEffect.setCount(this.uninterruptedK);
 				}
 				if (this.bestUninterruptedK < this.uninterruptedK)
 				{
@@ -511,12 +507,8 @@ public class PitcherScript : MonoBehaviour
 			{
 				this.pitchingState = PITCHING_STATE.STATE_CAMERA_WORK;
 				this.ballPos = this.ballObj.transform.position;
-				var posY = this.ballPos.y;
-				posY = posY + 0.24f;
-				this.ballPos.y = posY;
-				var posZ = this.ballPos.z;
-				posZ = posZ - 0.8f;
-				this.ballPos.z = posZ;
+				this.ballPos.y = this.ballPos.y + 0.24f;
+				this.ballPos.z = this.ballPos.z - 0.8f;
 				this.cameraOriginPos = this.pitcherCam.transform.position;
 			}
 		}
@@ -524,12 +516,8 @@ public class PitcherScript : MonoBehaviour
 		{
 			this.cameraWorkAniCurrTime = 0f;
 			this.ballPos = this.ballObj.transform.position;
-			float posY = this.ballPos.y;
-			posY = posY + 0.24f;
-			this.ballPos.y = posY;
-			float posZ = this.ballPos.z;
-			posZ = posZ - 0.8f;
-			this.ballPos.z = posZ;
+			this.ballPos.y = this.ballPos.y + 0.24f;
+			this.ballPos.z = this.ballPos.z - 0.8f;
 			this.pitcherCam.transform.position = this.ballPos;
 		}
 		else if (this.pitchingState == PITCHING_STATE.STATE_REPLAY_PITCHING1)
@@ -558,10 +546,10 @@ public class PitcherScript : MonoBehaviour
 					this.tutorialMgr.setTutorialOn(TUTORIAL_STATE.STEP_1_SPEECH_BUBBLE);
 				}
 			}
-			float single = this.EaseInOutTween(this.cameraWorkAniCurrTime / 0.3f, this.cameraOriginPos.x, this.ballPos.x);
+			float posX = this.EaseInOutTween(this.cameraWorkAniCurrTime / 0.3f, this.cameraOriginPos.x, this.ballPos.x);
 			float posY = this.EaseInOutTween(this.cameraWorkAniCurrTime / 0.3f, this.cameraOriginPos.y, this.ballPos.y);
-			float single1 = this.EaseInOutTween(this.cameraWorkAniCurrTime / 0.3f, this.cameraOriginPos.z, this.ballPos.z);
-			this.pitcherCam.transform.position = new Vector3(single, posY, single1);
+			float posZ = this.EaseInOutTween(this.cameraWorkAniCurrTime / 0.3f, this.cameraOriginPos.z, this.ballPos.z);
+			this.pitcherCam.transform.position = new Vector3(posX, posY, posZ);
 			this.pitcherCam.transform.LookAt(Vector3.Slerp(this.pitcherCam.transform.forward, new Vector3(0f, -0.16f, 1f), this.cameraWorkAniCurrTime / 1f) * 1000f);
 			if (this.cameraWorkAniCurrTime < 0.3f)
 			{
@@ -587,25 +575,25 @@ public class PitcherScript : MonoBehaviour
 
 	public virtual float EaseInOutTween(float t, float start, float end)
 	{
-		float single = (start + end) / 2f;
+		float middle = (start + end) / 2f;
 		t = 2f * t;
 		if (t > 1f)
 		{
 			t = t - 1f;
-			return this.LinearTween((1f - t) * (1f - t), single, end);
+			return this.LinearTween((1f - t) * (1f - t), middle, end);
 		}
-		return this.LinearTween(t * t, single, start);
+		return this.LinearTween(t * t, middle, start);
 	}
 
 	public virtual float EaseOutInTween(float t, float start, float end)
 	{
-		float single = (start + end) / 2f;
+		float middle = (start + end) / 2f;
 		t = 2f * t;
 		if (t > 1f)
 		{
 			t = t - 1f;
-			return this.LinearTween(t * t, end, single);
+			return this.LinearTween(t * t, end, middle);
 		}
-		return this.LinearTween((1f - t) * (1f - t), start, single);
+		return this.LinearTween((1f - t) * (1f - t), start, middle);
 	}
 }

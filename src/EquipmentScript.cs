@@ -100,13 +100,13 @@ public class EquipmentScript : MonoBehaviour
 
 		public virtual EquipmentInfo getEquipmentInfo (EQUIPMENT equipmentType, string strName)
 	{
-				var t1 = equipInfoArr [(int)equipmentType] as Array;
+				var equipArr = equipInfoArr [(int)equipmentType] as Array;
 
-				for (var i = 0; i < t1.length; i++) {
-						var t2 = t1 [i] as EquipmentInfo;
+				for (var i = 0; i < equipArr.length; i++) {
+						var info = equipArr [i] as EquipmentInfo;
 
-						if (t2.m_strName == strName)
-								return t1 [i] as EquipmentInfo;
+						if (info.m_strName == strName)
+								return info;
 				}
 
 				Debug.Log (strName);

@@ -56,7 +56,7 @@ public class IntroCameraScript : MonoBehaviour
 
 		public virtual void pitcherEntranceCamStart ()
 	{
-				PitcherScript pitcheScript;		
+				PitcherScript pitcherScript;		
 				
 				pitcherObj.SetActiveRecursively (true);
 		
@@ -68,11 +68,11 @@ public class IntroCameraScript : MonoBehaviour
 				
 				pitcherEntranceCam.animation.Play ("pitcherEntranceCamAni");
 		
-				pitcheScript = (PitcherScript)pitcherObj.GetComponent ("PitcherScript");
-				pitcheScript.pitcherModelObj.animation.Play ("pitcher1_walk");
+				pitcherScript = (PitcherScript)pitcherObj.GetComponent ("PitcherScript");
+				pitcherScript.pitcherModelObj.animation.Play ("pitcher1_walk");
 				
-				pitcheScript.transform.position = new Vector3 (5.0f, 0.2f, -3.0f);
-				pitcheScript.transform.Rotate (0, -55, 0);
+				pitcherScript.transform.position = new Vector3 (5.0f, 0.2f, -3.0f);
+				pitcherScript.transform.Rotate (0, -55, 0);
 				introCamState = INTRO_CAM_STATE.PITCHER_ENTRANCE_CAM;
 	}
 

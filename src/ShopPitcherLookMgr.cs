@@ -57,13 +57,9 @@ public class ShopPitcherLookMgr : MonoBehaviour
 		fScaleX = Screen.width / 960f;
 		fScaleY = Screen.height / 640f;
 
-		equipIndexArr = new UnityScript.Lang.Array(6);
-		codyIndexArr = new UnityScript.Lang.Array(6);
-
 		equipIndexArr = loadEquipArray();
 		codyIndexArr = loadEquipArray();
 
-		possessArr = new UnityScript.Lang.Array();
 		possessArr = PlayerPrefsX.GetStringArray("PossessiveEquipmentName");
 
 		if (possessArr.length == 0)
@@ -107,8 +103,7 @@ public class ShopPitcherLookMgr : MonoBehaviour
 
 	public UnityScript.Lang.Array loadEquipArray()
 	{
-		UnityScript.Lang.Array array = new UnityScript.Lang.Array(6);
-		array = PlayerPrefsX.GetStringArray("kEquipedName", "default", 6);
+		UnityScript.Lang.Array array = PlayerPrefsX.GetStringArray("kEquipedName", "default", 6);
 
 		if (object.Equals(array[0], "default"))	array[0] = "default hair";
 		if (object.Equals(array[1], "default"))	array[1] = "default T-shirt";
@@ -125,8 +120,7 @@ public class ShopPitcherLookMgr : MonoBehaviour
 		string[] strArray = new string[possessArr.length];
 		for (int i = 0; i < possessArr.length; i++)
 		{
-			string newString = string.Empty + possessArr[i];
-			strArray[i] = newString;
+			strArray[i] = string.Empty + possessArr[i];
 		}
 
 		PlayerPrefsX.SetStringArray("PossessiveEquipmentName", strArray);
@@ -234,7 +228,6 @@ public class ShopPitcherLookMgr : MonoBehaviour
 	// 어깨 변경
 	public void customizingPitcherShoulder(int meshIndex, int textureIndex)
 	{
-		SkinnedMeshRenderer skinMeshRender = null;
 	}
 
 	// 하의 변경

@@ -75,10 +75,10 @@ public class BallScript : MonoBehaviour {
 		throwingTime = (int)(swipeTime * 100);
 		
 		// km/h as GUIMgr.setVelocity counts it: the pitcher's velocity and a quick swipe
-		float guncho = 32 + 12 * pitcherScript.velocityPoint - 32 * (throwingTime / 120.0f);
-		if(guncho < 0)
-			guncho = 0;
-		float speed = (100 + 30 * pitcherScript.velocityPoint + guncho) / 3.6f;
+		float swipeSpeedBonus = 32 + 12 * pitcherScript.velocityPoint - 32 * (throwingTime / 120.0f);
+		if(swipeSpeedBonus < 0)
+			swipeSpeedBonus = 0;
+		float speed = (100 + 30 * pitcherScript.velocityPoint + swipeSpeedBonus) / 3.6f;
 		
 		Vector3 dist = aim - transform.position;
 		float t = dist.z / speed;

@@ -157,8 +157,8 @@ public class BatterGuessPointScript : MonoBehaviour {
 									movIndex++;
 									int velIndex = (int)(pitcherScript.velocityPoint * 100);
 									velIndex++;
-									if(Random.value < Mathf.Sqrt((float)movIndex) * 0.015f + 
-										Mathf.Sqrt((float)velIndex) * 0.015f)
+									if(Random.value < Mathf.Sqrt(movIndex) * 0.015f + 
+										Mathf.Sqrt(velIndex) * 0.015f)
 									{
 										distancePoint = 30 + Random.value * 12;
 										fAngleX = -(30 + Random.value * 20);
@@ -227,7 +227,7 @@ public class BatterGuessPointScript : MonoBehaviour {
 		
 		if(batterScript.swingState == SWING_STATE.FORE_SWING && 
 			batterScript.batterObj.animation.isPlaying == false){
-			float weight = ((float)transform.position.y - 0.38f) / 1.02f;
+			float weight = (transform.position.y - 0.38f) / 1.02f;
 			if(weight < 0) weight = 0;
 			else if(weight > 1.0f) weight = 1.0f;
 			batterScript.swingAniPlay(weight);
@@ -376,7 +376,7 @@ public class BatterGuessPointScript : MonoBehaviour {
 			}
 		}
 		fAngleY = diffVec.x / fNormalZoneScale * 60 * -1;
-		float angleXOffset = (float)20 + Random.value * 25;
+		float angleXOffset = 20 + Random.value * 25;
 		if(batterScript.batterIndex == 0){
 			angleXOffset = EaseInTween(angleXOffset / 45.0f, 20, 45);
 		}
@@ -385,7 +385,7 @@ public class BatterGuessPointScript : MonoBehaviour {
 		}
 		
 		if(diffVec.y >= 0) fAngleX = (diffVec.y / fNormalZoneScale * 30 + angleXOffset) * -1;
-		else fAngleX = (diffVec.y / fNormalZoneScale * ((float)angleXOffset - 15) + angleXOffset) * -1;
+		else fAngleX = (diffVec.y / fNormalZoneScale * (angleXOffset - 15) + angleXOffset) * -1;
 		ballMarkObj.transform.position = new Vector3(vecPlateAndBallCollPoint.x, vecPlateAndBallCollPoint.y, 18.4f);
 		if(isStrike) ballMarkObj.renderer.material.mainTexture = strikeMarkTexture;
 		else if(isStrike == false) ballMarkObj.renderer.material.mainTexture = ballMarkTexture;

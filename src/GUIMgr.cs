@@ -292,7 +292,7 @@ public class GUIMgr : MonoBehaviour
 	public virtual void setConvertTransform(GameObject obj, Vector3 pos) {
 		obj.transform.localPosition = convertPosition(pos);
 		//basic scale should be 1
-		obj.transform.localScale = new Vector3(fScaleX, fScaleY, 1.0f);;
+		obj.transform.localScale = new Vector3(fScaleX, fScaleY, 1.0f);
 	}
 	
 	public virtual void setConvertTransform(GameObject obj, Vector3 pos, bool isAutoScale) {
@@ -300,7 +300,7 @@ public class GUIMgr : MonoBehaviour
 		
 		//basic scale should be 1
 		if(isAutoScale)
-			obj.transform.localScale = new Vector3(fScaleX, fScaleY, 1.0f);;
+			obj.transform.localScale = new Vector3(fScaleX, fScaleY, 1.0f);
 	}
 	
 	public virtual void setConvertTransform(GameObject obj, Vector3 pos, bool isAutoScale, bool fixedRatio) {
@@ -311,7 +311,7 @@ public class GUIMgr : MonoBehaviour
 			if(fixedRatio)
 				obj.transform.localScale = new Vector3(fScaleY, fScaleY, 1.0f);
 			else
-				obj.transform.localScale = new Vector3(fScaleX, fScaleY, 1.0f);;
+				obj.transform.localScale = new Vector3(fScaleX, fScaleY, 1.0f);
 	}
 	
 	public virtual void setOffPauseMenu() {
@@ -454,7 +454,7 @@ public class GUIMgr : MonoBehaviour
 		float scaleX;
 		Vector3 pos;
 		
-		float powerScale = (float)power * fScaleX;
+		float powerScale = power * fScaleX;
 		Vector3 powerGaugeScale = batterPowerGauge.transform.localScale;
 		powerGaugeScale.x = powerScale;
 		batterPowerGauge.transform.localScale = powerGaugeScale;
@@ -470,7 +470,7 @@ public class GUIMgr : MonoBehaviour
 		 * Contact
 		 *****************************************/
 		
-		float contactScale = (float)contact * fScaleX;
+		float contactScale = contact * fScaleX;
 		Vector3 contactGaugeScale = batterContactGauge.transform.localScale;
 		contactGaugeScale.x = contactScale;
 		batterContactGauge.transform.localScale = contactGaugeScale;
@@ -486,7 +486,7 @@ public class GUIMgr : MonoBehaviour
 		 * Speed
 		 *****************************************/
 		
-		float speedScale = (float)speed * fScaleX;
+		float speedScale = speed * fScaleX;
 		Vector3 speedGaugeScale = batterSpeedGauge.transform.localScale;
 		speedGaugeScale.x = speedScale;
 		batterSpeedGauge.transform.localScale = speedGaugeScale;
@@ -505,13 +505,12 @@ public class GUIMgr : MonoBehaviour
 			float scaleX;
 			Vector3 pos;
 			
-			int pitcherStamina;
-			float PowerRedGaugeScale;
+			float staminaGaugeScale;
 			
 			if(isPlus) {
-				PowerRedGaugeScale = EaseOutTween(staminaAniTime/0.5f, startValue, destValue);
+				staminaGaugeScale = EaseOutTween(staminaAniTime/0.5f, startValue, destValue);
 				Vector3 redGaugeScale = staminaRedGaugeCenterObj.transform.localScale;
-				redGaugeScale.x = PowerRedGaugeScale;
+				redGaugeScale.x = staminaGaugeScale;
 				staminaRedGaugeCenterObj.transform.localScale = redGaugeScale;
 				
 				scaleX = 1 - ((staminaRedGaugeCenterObj.transform.localScale.x)/fScaleX);
@@ -522,9 +521,9 @@ public class GUIMgr : MonoBehaviour
 				staminaRedGaugeCircleRightObj.gameObject.transform.localPosition = pos;
 				
 				if(staminaAniTime > 0.3f) {
-					PowerRedGaugeScale = EaseOutTween((staminaAniTime-0.3f)/0.2f, startValue, destValue);
+					staminaGaugeScale = EaseOutTween((staminaAniTime-0.3f)/0.2f, startValue, destValue);
 					Vector3 gaugeScale = staminaGaugeCenter.transform.localScale;
-					gaugeScale.x = PowerRedGaugeScale;
+					gaugeScale.x = staminaGaugeScale;
 					staminaGaugeCenter.transform.localScale = gaugeScale;
 					
 					scaleX = 1 - ((staminaGaugeCenter.transform.localScale.x)/fScaleX);
@@ -535,9 +534,9 @@ public class GUIMgr : MonoBehaviour
 					staminaGaugeCircleRightObj.gameObject.transform.localPosition = pos;
 				}
 			} else {
-				PowerRedGaugeScale = EaseOutTween(staminaAniTime/0.5f, startValue, destValue);
+				staminaGaugeScale = EaseOutTween(staminaAniTime/0.5f, startValue, destValue);
 				Vector3 gaugeScale = staminaGaugeCenter.transform.localScale;
-				gaugeScale.x = PowerRedGaugeScale;
+				gaugeScale.x = staminaGaugeScale;
 				staminaGaugeCenter.transform.localScale = gaugeScale;
 				
 				scaleX = 1 - ((staminaGaugeCenter.transform.localScale.x)/fScaleX);
@@ -548,9 +547,9 @@ public class GUIMgr : MonoBehaviour
 				staminaGaugeCircleRightObj.gameObject.transform.localPosition = pos;
 				
 				if(staminaAniTime > 0.3f) {
-					PowerRedGaugeScale = EaseOutTween((staminaAniTime-0.3f)/0.2f, startValue, destValue);
+					staminaGaugeScale = EaseOutTween((staminaAniTime-0.3f)/0.2f, startValue, destValue);
 					Vector3 redGaugeScale = staminaRedGaugeCenterObj.transform.localScale;
-					redGaugeScale.x = PowerRedGaugeScale;
+					redGaugeScale.x = staminaGaugeScale;
 					staminaRedGaugeCenterObj.transform.localScale = redGaugeScale;
 					
 					scaleX = 1 - ((staminaRedGaugeCenterObj.transform.localScale.x)/fScaleX);
@@ -562,7 +561,6 @@ public class GUIMgr : MonoBehaviour
 				}
 			}
 			
-			pitcherStamina = (int)(staminaGaugeCenter.transform.localScale.x * pitcherScript.pitcherMaxStamina);
 			staminaNumber.Text = "" + pitcherScript.pitcherStamina + "/" + pitcherScript.pitcherMaxStamina;
 			
 			staminaAniTime += Time.deltaTime;
@@ -590,16 +588,14 @@ public class GUIMgr : MonoBehaviour
 	}
 	
 	public virtual void setVelocity(bool isDefault) {
-		int MaxVelocity =0;
-		
 		int velocity = (int)((100 + 30 * pitcherScript.velocityPoint)/1.6f);//km/h => mile/h
 		
-		int guncho = (int)((32 + 12 * pitcherScript.velocityPoint - 32 * (pitcherScript.ballScript.throwingTime / 120.0f)) / 1.6f);
+		int swipeSpeedBonus = (int)((32 + 12 * pitcherScript.velocityPoint - 32 * (pitcherScript.ballScript.throwingTime / 120.0f)) / 1.6f);
 		
-		if(guncho < 0)
-			guncho = MaxVelocity;
+		if(swipeSpeedBonus < 0)
+			swipeSpeedBonus = 0;
 		
-		velocity = velocity + guncho;
+		velocity = velocity + swipeSpeedBonus;
 		
 		if(isDefault)
 			velocityText.Text = "";

@@ -75,7 +75,6 @@ public class GameMgr : MonoBehaviour {
 		batterGuessPointScript = (BatterGuessPointScript)batterGuessPointObj.GetComponent("BatterGuessPointScript");
 		strikeZoneScript = (StrikeZoneScript)strikeZoneObj.GetComponent("StrikeZoneScript");
 		
-		catcherBackBattingBallCamIdlePos = Vector3.zero;
 		catcherBackBattingBallCamIdlePos = battingBallCamCatcherBack.transform.position;
 		
 		itemArr = new Array();

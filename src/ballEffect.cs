@@ -69,8 +69,8 @@ public class ballEffect : MonoBehaviour
         GameObject copiedBlur = (GameObject)UnityEngine.Object.Instantiate(blurText, blurText.transform.position, transform.rotation);
         copiedBlur.transform.parent = base.transform;
         AnimateScale.Do(copiedBlur, EZAnimation.ANIM_MODE.To, new Vector3(1.0f, 1.0f, 1.0f), new Vector3(3.0f, 3.0f, 3.0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.SinusoidalInOut), 0.3f, 0f, null, null);
-        UIButton nameButton = (UIButton)copiedBlur.GetComponent("UIButton");
-        FadeSprite.Do(nameButton, EZAnimation.ANIM_MODE.To, new Color(1f, 1f, 1f, 1f), new Color(1f, 1f, 1f, 0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Linear), 0.3f, 0f, null, null);
+        UIButton copiedBlurButton = (UIButton)copiedBlur.GetComponent("UIButton");
+        FadeSprite.Do(copiedBlurButton, EZAnimation.ANIM_MODE.To, new Color(1f, 1f, 1f, 1f), new Color(1f, 1f, 1f, 0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Linear), 0.3f, 0f, null, null);
     }
 
     public virtual void Update()

@@ -20,9 +20,9 @@ public class staminaMinusEffect : MonoBehaviour
         fScaleY = Screen.height / 640.0f;
         fHeightRatio = 200.0f;
         fWidthRatio = Screen.width / (Screen.height / 200.0f);
-        setConvertTransform(((Component)numberText).gameObject, new Vector3(512.0f, 20.0f, -0.5f));
+        setConvertTransform(numberText.gameObject, new Vector3(512.0f, 20.0f, -0.5f));
         numberText.SetColor(Color.red);
-        AnimatePosition.Do(((Component)numberText).gameObject, EZAnimation.ANIM_MODE.To, convertPosition(new Vector3(512.0f, 100.0f, -0.5f)), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Linear), 2f, 0f, null, numberAniEnd);
+        AnimatePosition.Do(numberText.gameObject, EZAnimation.ANIM_MODE.To, convertPosition(new Vector3(512.0f, 100.0f, -0.5f)), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Linear), 2f, 0f, null, numberAniEnd);
     }
 
     public virtual void setNumber(int number)

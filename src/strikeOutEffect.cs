@@ -96,13 +96,13 @@ public class strikeOutEffect : MonoBehaviour {
     }
 
     public virtual void outWave() {
-        GameObject objBlur = (GameObject)Object.Instantiate(outText, outText.transform.position, this.transform.rotation);
-        objBlur.transform.parent = this.transform;
+        GameObject objOut = (GameObject)Object.Instantiate(outText, outText.transform.position, this.transform.rotation);
+        objOut.transform.parent = this.transform;
 
-        AnimateScale.Do(objBlur, EZAnimation.ANIM_MODE.From, new Vector3(1.0f, 1.0f, 1.0f), new Vector3(3.0f, 3.0f, 3.0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.OutCubic), 0.3f, 0f, null, null);
+        AnimateScale.Do(objOut, EZAnimation.ANIM_MODE.From, new Vector3(1.0f, 1.0f, 1.0f), new Vector3(3.0f, 3.0f, 3.0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.OutCubic), 0.3f, 0f, null, null);
 
-        UIButton btnBlur = (UIButton)objBlur.GetComponent("UIButton");
-        FadeSprite.Do(btnBlur, EZAnimation.ANIM_MODE.From, new Color(1.0f, 1.0f, 1.0f, 1.0f), new Color(1.0f, 1.0f, 1.0f, 0.0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.OutCubic), 0.3f , 0.0f, null, null);
+        UIButton btnOut = (UIButton)objOut.GetComponent("UIButton");
+        FadeSprite.Do(btnOut, EZAnimation.ANIM_MODE.From, new Color(1.0f, 1.0f, 1.0f, 1.0f), new Color(1.0f, 1.0f, 1.0f, 0.0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.OutCubic), 0.3f , 0.0f, null, null);
     }
 
     // Update is called once per frame
@@ -119,9 +119,9 @@ public class strikeOutEffect : MonoBehaviour {
     public virtual Vector3 convertPosition(Vector3 pos) {
         Vector3 vec = Vector3.zero;
 
-        vec.x = (float)((pos.x / 960.0f) * fWidthRatio);
-        vec.y = (float)((pos.y / 640.0f) * fHeightRatio * -1);
-        vec.z = (float)pos.z;
+        vec.x = (pos.x / 960.0f) * fWidthRatio;
+        vec.y = (pos.y / 640.0f) * fHeightRatio * -1;
+        vec.z = pos.z;
 
         return vec;
     }

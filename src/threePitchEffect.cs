@@ -82,9 +82,9 @@ public class threePitchEffect : MonoBehaviour {
     public virtual Vector3 convertPosition(Vector3 pos) {
         Vector3 vec = Vector3.zero;
 
-        vec.x = (float)(((pos.x - 480.0f) / 960.0f) * fWidthRatio);
-        vec.y = (float)(((pos.y - 320.0f) / 640.0f) * fHeightRatio * -1);
-        vec.z = (float)pos.z;
+        vec.x = ((pos.x - 480.0f) / 960.0f) * fWidthRatio;
+        vec.y = ((pos.y - 320.0f) / 640.0f) * fHeightRatio * -1;
+        vec.z = pos.z;
 
         return vec;
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 
 
 
@@ -58,7 +57,7 @@ public class consecutiveKEffect : MonoBehaviour
         UIButton whiteButton = (UIButton)whiteText.GetComponent("UIButton");
         FadeSprite.Do(whiteButton, EZAnimation.ANIM_MODE.To, Color.white, new Color(1f, 1f, 1f, 0f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.SinusoidalInOut), 1.5f, 0f, null, null);
         AnimateScale.Do(whiteText, EZAnimation.ANIM_MODE.To, new Vector3(this.fScaleX * 1f, this.fScaleX * 1f, this.fScaleX * 1f), new Vector3(this.fScaleX * 1.5f, this.fScaleX * 1.5f, 1f), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.SinusoidalInOut), 1.5f, 0f, null, fadeAniFinish1);
-        multiplyNumberText.Text = Boo.Lang.Runtime.RuntimeServices.op_Addition("x", (object)multiplyCount);
+        multiplyNumberText.Text = "x" + multiplyCount;
         AnimateScale.Do(multiplyNumber, EZAnimation.ANIM_MODE.To, new Vector3(0f, 0f, 0f), new Vector3(1f, 1f, 1), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.BounceOut), 0.3f, 0f, null, null);
     }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 
 
 
@@ -27,7 +26,7 @@ public class staminaMinusEffect : MonoBehaviour
 
     public virtual void setNumber(int number)
     {
-        numberText.Text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)number);
+        numberText.Text = "" + number;
     }
 
     public virtual void numberAniEnd()

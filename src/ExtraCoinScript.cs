@@ -12,7 +12,7 @@ public class ExtraCoinScript : MonoBehaviour {
     // Use this for initialization
     public virtual void Start () {
         V0 = 3 * Random.value;
-        fAngle = (Random.value * 60.0f + 60.0f) * 0.017453292f;
+        fAngle = (Random.value * 60.0f + 60.0f) * Mathf.Deg2Rad;
 
         originPos = this.transform.position;
         t = 0;

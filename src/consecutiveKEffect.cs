@@ -24,7 +24,7 @@ public class consecutiveKEffect : MonoBehaviour
         fScaleX = Screen.width / 960.0f;
         fScaleY = Screen.height / 640.0f;
         fHeightRatio = 200.0f;
-        fWidthRatio = Screen.width / (Screen.height / 200.0f);
+        fWidthRatio = Screen.width / (Screen.height / fHeightRatio);
         blurAniEnabled = false;
         blurAniTime = 0;
         blurText = transform.Find("blurText").gameObject;

@@ -18,7 +18,7 @@ public class playBallEffect : MonoBehaviour
         fScaleX = Screen.width / 960.0f;
         fScaleY = Screen.height / 640.0f;
         fHeightRatio = 200.0f;
-        fWidthRatio = Screen.width / (Screen.height / 200.0f);
+        fWidthRatio = Screen.width / (Screen.height / fHeightRatio);
         normalText = transform.Find("normalText").gameObject;
         setConvertTransform(normalText, new Vector3(-600.0f, 320.0f, 0f));
         AnimatePosition.Do(normalText, EZAnimation.ANIM_MODE.To, convertPosition(new Vector3(480.0f, 320.0f, 0f)), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.BounceOut), 0.15f, 0f, null, normalTextAniEnd);

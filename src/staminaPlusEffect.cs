@@ -18,7 +18,7 @@ public class staminaPlusEffect : MonoBehaviour
         fScaleX = Screen.width / 960.0f;
         fScaleY = Screen.height / 640.0f;
         fHeightRatio = 200.0f;
-        fWidthRatio = Screen.width / (Screen.height / 200.0f);
+        fWidthRatio = Screen.width / (Screen.height / fHeightRatio);
         setConvertTransform(numberText.gameObject, new Vector3(512.0f, 100.0f, -0.5f));
         numberText.SetColor(Color.green);
         AnimatePosition.Do(numberText.gameObject, EZAnimation.ANIM_MODE.To, convertPosition(new Vector3(512.0f, 20.0f, -0.5f)), EZAnimation.GetInterpolator(EZAnimation.EASING_TYPE.Linear), 2f, 0f, null, numberAniEnd);

@@ -113,8 +113,4 @@ public class EquipmentScript : MonoBehaviour
 		
 				return null;
 	}
-
-		public virtual void Main ()
-	{
-	}
 }

@@ -30,8 +30,4 @@ public class FoulEffect : MonoBehaviour
     {
         UnityEngine.Object.Destroy(gameObject);
     }
-
-    public virtual void Main()
-    {
-    }
 }

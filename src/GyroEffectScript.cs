@@ -59,8 +59,4 @@ public class GyroEffectScript : MonoBehaviour
 				transform.position = ballObj.transform.position;
 				transform.Rotate (0, 0, 720 * Time.deltaTime);
 	}
-
-		public virtual void Main ()
-	{
-	}
 }

@@ -135,8 +135,4 @@ public class IntroCameraScript : MonoBehaviour
 						introTime += Time.deltaTime;
 				}
 	}
-
-		public virtual void Main ()
-	{
-	}
 }

@@ -13,8 +13,4 @@ public class ItemParticleScript : MonoBehaviour
 						Destroy (gameObject);
 		
 	}
-	
-		public virtual void Main ()
-	{
-	}
 }

@@ -68,8 +68,4 @@ public class ItemScript : MonoBehaviour
 	{
 				transform.Rotate (0, 0 + 100 * Time.deltaTime, 0, Space.World);
 	}
-
-		public virtual void Main ()
-	{
-	}
 }

@@ -32,8 +32,4 @@ public class ballDistance : UnityEngine.MonoBehaviour
         other.transform.parent = this.transform;
         other.transform.localPosition = new UnityEngine.Vector3(40f, 0f, 0f);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -75,8 +75,4 @@ public class ballEffect : MonoBehaviour
     public virtual void Update()
     {
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -103,8 +103,4 @@ public class consecutiveKEffect : MonoBehaviour
         obj.transform.localPosition = convertPos;
         obj.transform.localScale = new Vector3(1f / fScaleX, 1f / fScaleY, 1f);
     }
-
-    public virtual void Main()
-    {
-    }
 }

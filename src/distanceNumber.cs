@@ -22,8 +22,4 @@ public class distanceNumber : MonoBehaviour
     public virtual void Update()
     {
     }
-
-    public virtual void Main()
-    {
-    }
 }

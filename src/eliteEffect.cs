@@ -26,8 +26,4 @@ public class eliteEffect : MonoBehaviour
         if (fAniTime > 10000)
             fAniTime = 0;
     }
-
-    public virtual void Main()
-    {
-    }
 }

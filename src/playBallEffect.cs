@@ -49,8 +49,4 @@ public class playBallEffect : MonoBehaviour
         obj.transform.localPosition = convertPosition(pos);
         obj.transform.localScale = new Vector3(fScaleX, fScaleY, 1f);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -62,8 +62,4 @@ public class staminaMinusEffect : MonoBehaviour
             numberText.SetColor(new Color(1f, 0.2f, 0.2f, alpha));
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -62,8 +62,4 @@ public class staminaPlusEffect : MonoBehaviour
             numberText.SetColor(new Color(0.6f, 1f, 0.6f, alpha));
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -1,4 +1,4 @@
-// One test a job of the game (level 1).
+// What the player does in the game (level 1), a test each.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

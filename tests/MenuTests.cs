@@ -1,4 +1,4 @@
-// One test a job of the menu and shop (level 0), then the shop's buying rules.
+// What the player does in the menu and shop (level 0), a test each, then the shop's buying rules.
 using UnityEngine;
 using Xunit;
 using static Play;

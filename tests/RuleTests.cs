@@ -1,4 +1,4 @@
-// The rules the jobs rest on: GameMgr's states, PitcherScript's counts, the batter's call,
+// The rules the game rests on: GameMgr's states, PitcherScript's counts, the batter's call,
 // the ball's foul line and items, and when a swipe throws.
 using UnityEngine;
 using Xunit;
